@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace BRATENO.System
+{
+    public class Save : MonoBehaviour
+    {
+        // Start is called before the first frame update
+        void Start()
+        {
+
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+
+        public void SaveGame()
+        {
+        }
+
+        public void LoadGame()
+        {
+        }
+    }
+}

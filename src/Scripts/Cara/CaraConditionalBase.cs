@@ -1,0 +1,34 @@
+using BRATENO.System;
+using UnityEngine;
+
+namespace BRATENO.Cara
+{
+    public class CaraConditionalBase : CaraBase
+    {
+        // Conditional
+        public ConditionsEnum ConditionsType;
+        public int            ConditionID;
+
+        protected bool CheckCondition()
+        {
+            switch (ConditionsType)
+            {
+                case ConditionsEnum.item:
+                    if (Items.Items1[ConditionID] > 0)
+                    {
+                        return true;
+                    }
+                    break;
+
+                case ConditionsEnum.state:
+                    if (States.States1[ConditionID] == true)
+                    {
+                        return true;
+                    }
+                    break;
+            }
+            
+            return false;
+        }
+    }
+}

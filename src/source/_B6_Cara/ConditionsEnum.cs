@@ -1,0 +1,8 @@
+namespace BRATENO.Cara
+{
+    public enum ConditionsEnum
+    {
+        item,
+        state
+    }
+}

@@ -1,0 +1,9 @@
+namespace BRATENO.Cara
+{
+    public enum MathEnum
+    {
+        add,
+        sub,
+        val
+    }
+}
