@@ -52,8 +52,7 @@ namespace BRATENO.UI
 
         private void NewGame()
         {
-            Items.ResetToDefault();
-            States.ResetToDefault();
+            GameInfo.NewGame();
 
             SceneManager.LoadScene("01_school_outdoor_01");
         }

@@ -18,10 +18,12 @@ namespace BRATENO.System
 
         public void SaveGame()
         {
+            GameInfo.Save();
         }
 
         public void LoadGame()
         {
+            GameInfo.Load();
         }
     }
 }
