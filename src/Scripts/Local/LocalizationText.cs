@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
+using BRATENO.System;
 
 namespace BRATENO.Local
 {
@@ -67,7 +68,7 @@ namespace BRATENO.Local
         {
             LngBase lng = GameInfo.CurrentLanguage switch
             {
-                GameInfo.LocalEnum.Russian => new LngRU(),
+                GameInfo.LocalEnum.RU      => new LngRU(),
                 _                          => new LngRU()
             };
             
