@@ -1,4 +1,3 @@
-using System.Linq;
 using Example;
 using UnityEngine;
 using BRATENO.Enemy;
@@ -20,7 +19,7 @@ namespace GameTests
             Play(1.9f);
             Assert.Null(GameObject.Find("Found(Clone)"));
             Play(0.2f);
-            Found found = Assert.Single(GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name == "Found(Clone)")).GetComponent<Found>();
+            Found found = Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"), e => e.name == "Found(Clone)").GetComponent<Found>();
             Play(0.1f, KeyCode.D);
             Assert.Null(GameObject.Find("Spawner"));
             return found;

@@ -91,13 +91,16 @@ namespace GameTests
             Play(0.06f, KeyCode.K);
             Light light = Layout.Flashlight.GetComponent<Light>();
             Assert.Equal((1, true, true, true), (Items.Items1[0], Layout.Flashlight.activeSelf, light.enabled, States.States1[0]));
+            Assert.Contains("pickup", AudioSource.Played);
             SkipDialog();
 
             Play(0.02f, KeyCode.L);
             Assert.False(light.enabled || States.States1[0]);
-            Play(0.5f, KeyCode.L);
+            Play(0.5f);
+            Play(0.02f, KeyCode.L);
             Assert.False(light.enabled);
-            Play(0.6f, KeyCode.L);
+            Play(0.5f);
+            Play(0.02f, KeyCode.L);
             Assert.True(light.enabled);
 
             States.States1[0] = false;
