@@ -142,12 +142,6 @@ namespace UnityEngine
         }
 
         // ------------------------------------------------------------
-        public T GetComponentInChildren<T>()
-        {
-            return gameObject.GetComponentInChildren<T>();
-        }
-
-        // ------------------------------------------------------------
         public bool CompareTag(string tag)
         {
             return gameObject.tag == tag;
