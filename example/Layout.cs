@@ -56,7 +56,7 @@ namespace Example
             MainMenu menu = go.AddComponent<MainMenu>();
             menu.MainMenuObject = main;
             menu.DifficultyMenuObject = difficulty;
-            Save save = go.AddComponent<Save>();
+            SaveLoad save = go.AddComponent<SaveLoad>();
 
             Button(main, "BPlay", menu.Button_Play);
             Button(main, "BContinue", save.LoadGame);
@@ -205,6 +205,7 @@ namespace Example
 
             // past it, the lurking enemy at the edge of its light volume
             GameObject volume = Make("LightVolume", 103);
+            volume.transform.position = new Vector3(0.0f, 5.0f, 103.0f); // the box from the floor up
             Box(volume, 6.0f);
             volume.AddComponent<LightVolumeTrigger>();
             GameObject waiting = Make("Waiting", 100);
@@ -225,7 +226,7 @@ namespace Example
             staminaBar.AddComponent<StaminaBar>().Fill = StaminaFill;
 
             GameObject saveLoad = Make("SaveLoad", 0);
-            Save save = saveLoad.AddComponent<Save>();
+            SaveLoad save = saveLoad.AddComponent<SaveLoad>();
             Button(saveLoad, "Save", save.SaveGame);
             Button(saveLoad, "Load", save.LoadGame);
 

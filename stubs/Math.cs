@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the vector and rotation types that the game's scripts use.
+// Stand-in for the Unity engine: the vector and rotation types and the Mathf calls that the game's scripts use.
 using System;
 
 namespace UnityEngine
@@ -93,6 +93,15 @@ namespace UnityEngine
         private static float Wrap(float angle)
         {
             return (angle % 360.0f + 360.0f) % 360.0f;
+        }
+    }
+
+    public static class Mathf
+    {
+        // ------------------------------------------------------------
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
         }
     }
 }

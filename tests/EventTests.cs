@@ -30,6 +30,11 @@ namespace GameTests
             Assert.True(Layout.Face.activeSelf);
             Play(0.6f, KeyCode.K);
             Assert.Equal(GameInfo.GameStateEnum.game, GameInfo.GameState);
+
+            // K after the dialog leaves the guard room's pause alone
+            WalkInto(24);
+            Play(0.2f, KeyCode.K);
+            Assert.Equal(GameInfo.GameStateEnum.motion, GameInfo.GameState);
         }
 
         [Fact]

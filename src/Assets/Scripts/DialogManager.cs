@@ -61,6 +61,7 @@ namespace BRATENO.System
                     if (_eod)
                     { // нажата кнопка продолжить и диалог закончен
                         ShowDialogUI(false);
+                        _isDlg = false;
                         GameInfo.GameState = GameInfo.GameStateEnum.game;
                         _complete = true;
                     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace BRATENO.System
 {
-    public class Save : MonoBehaviour
+    public class SaveLoad : MonoBehaviour
     {
         // Start is called before the first frame update
         void Start()

@@ -242,7 +242,7 @@ namespace BRATENO.Enemy
 	        _animation.CrossFade("walk");
 
 	        _pos  = _pawn.position;
-	        _dist = Vector3.Distance(_nearVolume, _pos);
+	        _dist = Mathf.Abs(_nearVolume.z - _pos.z); // only z moves
 	        if (_dist < 0.1)
 	        {
 	            _ws = WaitingState.idle;
