@@ -48,7 +48,7 @@ namespace GameTests
         [Fact]
         public void BulletsTakeAFoundsHealthUntilItDiesAndGoes()
         {
-            Items.Items1[4] = 1;
+            Items.Values[4] = 1;
             Found found = Spawn();
             Play(0.02f, KeyCode.A);
             for (int health = found.Health - 1; health >= 0; health--)
@@ -69,8 +69,8 @@ namespace GameTests
         // the player put at z, the flashlight on or off: the lurking enemy finds her
         private static bool Seen(float z, bool light)
         {
-            Items.Items1[0] = 1;
-            States.States1[0] = light;
+            Items.Values[0] = 1;
+            States.Values[0] = light;
             Load("02_school_corridor");
             AudioSource.Played.Clear();
             Teleport(z);

@@ -50,7 +50,7 @@ namespace GameTests
 
             WalkInto(20);
             Play(0.02f, KeyCode.K);
-            Assert.Equal((1, GameInfo.GameStateEnum.game), (Items.Items1[4], GameInfo.GameState));
+            Assert.Equal((1, GameInfo.GameStateEnum.game), (Items.Values[4], GameInfo.GameState));
             Play(0.02f);
             Assert.Equal("Вы разломали стену.", Layout.Message.text);
             SkipDialog();
@@ -64,7 +64,7 @@ namespace GameTests
             WalkInto(24);
             Assert.Equal(GameInfo.GameStateEnum.motion, GameInfo.GameState);
             Play(1.2f);
-            Assert.Equal((true, true, 1), (States.States1[5], States.States1[6], Items.Items1[2]));
+            Assert.Equal((true, true, 1), (States.Values[5], States.Values[6], Items.Values[2]));
             Assert.Equal("Вы подобрали связку ключей охранника.", Layout.Message.text);
             SkipDialog();
             Assert.Null(GameObject.Find("GuardRoom"));
@@ -85,7 +85,7 @@ namespace GameTests
             SkipDialog();
             Assert.Equal("01_school_outdoor_01", SceneManager.GetActiveScene().name);
 
-            Items.Items1[2] = 1;
+            Items.Values[2] = 1;
             Play(0.6f);
             Play(0.04f, KeyCode.K);
             Assert.Equal("*щоук*", Layout.Message.text);
@@ -143,17 +143,17 @@ namespace GameTests
             state.Execute();
             remove.Execute();
             Engine.RunFrame(0.02f);
-            Assert.Equal((0, false, true), (Items.Items1[9], States.States1[8], item.Complete && state.Complete && remove.Complete));
+            Assert.Equal((0, false, true), (Items.Values[9], States.Values[8], item.Complete && state.Complete && remove.Complete));
             Assert.NotNull(GameObject.Find("Event"));
 
-            Items.Items1[1] = 1;
-            States.States1[2] = true;
-            Items.Items1[3] = 1;
+            Items.Values[1] = 1;
+            States.Values[2] = true;
+            Items.Values[3] = 1;
             item.Execute();
             state.Execute();
             remove.Execute();
             Engine.RunFrame(0.02f);
-            Assert.Equal((5, true), (Items.Items1[9], States.States1[8]));
+            Assert.Equal((5, true), (Items.Values[9], States.Values[8]));
             Assert.Null(GameObject.Find("Event"));
         }
 
@@ -185,7 +185,7 @@ namespace GameTests
                 cara.ObjectList = new GameObject[0];
             });
             Play(0.02f);
-            Assert.True(States.States1[7]);
+            Assert.True(States.Values[7]);
 
             player.transform.position = new Vector3(0.0f, 0.0f, 0.0f);
             Play(1.0f);

@@ -23,14 +23,14 @@ namespace GameTests
             GameInfo.Life = 1;
             GameInfo.Health = 1;
             GameInfo.Stamina = 10.0f;
-            Items.Items1[0] = 1;
-            States.States1[0] = true;
+            Items.Values[0] = 1;
+            States.Values[0] = true;
             Layout.Buttons["Button_Hard"].Click();
             Engine.RunFrame(0.02f);
 
             Assert.Equal("01_school_outdoor_01", SceneManager.GetActiveScene().name);
             Assert.Equal(GameInfo.DifficultyLevelEnum.hard, GameInfo.DifficultyLevel);
-            Assert.Equal((3, 4, 100.0f, 0, false), (GameInfo.Life, GameInfo.Health, GameInfo.Stamina, Items.Items1[0], States.States1[0]));
+            Assert.Equal((3, 4, 100.0f, 0, false), (GameInfo.Life, GameInfo.Health, GameInfo.Stamina, Items.Values[0], States.Values[0]));
 
             Load(Layout.Menu);
             bool quit = false;
@@ -69,21 +69,21 @@ namespace GameTests
         public void SavePointAndContinueBringBackTheGame()
         {
             Load("02_school_corridor");
-            Items.Items1[4] = 1;
-            States.States1[3] = true;
+            Items.Values[4] = 1;
+            States.Values[3] = true;
             GameInfo.Health = 3;
             WalkInto(36);
             Play(0.04f, KeyCode.K);
 
-            Items.Items1[4] = 0;
-            States.States1[3] = false;
+            Items.Values[4] = 0;
+            States.Values[3] = false;
             GameInfo.Health = 1;
             Load(Layout.Menu);
             Layout.Buttons["LoadGame"].Click();
             Engine.RunFrame(0.02f);
 
             Assert.Equal("02_school_corridor", SceneManager.GetActiveScene().name);
-            Assert.Equal((1, true, 3), (Items.Items1[4], States.States1[3], GameInfo.Health));
+            Assert.Equal((1, true, 3), (Items.Values[4], States.Values[3], GameInfo.Health));
             Assert.Equal(32.0f, Z);
         }
 
@@ -91,20 +91,20 @@ namespace GameTests
         public void TheSaveButtonsKeepAndBringBackTheGame()
         {
             Load("02_school_corridor");
-            Items.Items1[1] = 2;
-            States.States1[4] = true;
+            Items.Values[1] = 2;
+            States.Values[4] = true;
             GameInfo.Health = 2;
             Layout.Buttons["SaveGame"].Click();
 
-            Items.Items1[1] = 0;
-            States.States1[4] = false;
+            Items.Values[1] = 0;
+            States.Values[4] = false;
             GameInfo.Health = 4;
             Load("01_school_outdoor_01");
             Layout.Buttons["LoadGame"].Click();
             Engine.RunFrame(0.02f);
 
             Assert.Equal("02_school_corridor", SceneManager.GetActiveScene().name);
-            Assert.Equal((2, true, 2), (Items.Items1[1], States.States1[4], GameInfo.Health));
+            Assert.Equal((2, true, 2), (Items.Values[1], States.Values[4], GameInfo.Health));
         }
     }
 }

@@ -90,12 +90,12 @@ namespace GameTests
             WalkInto(12);
             Play(0.06f, KeyCode.K);
             Light light = Layout.Flashlight.GetComponent<Light>();
-            Assert.Equal((1, true, true, true), (Items.Items1[0], Layout.Flashlight.activeSelf, light.enabled, States.States1[0]));
+            Assert.Equal((1, true, true, true), (Items.Values[0], Layout.Flashlight.activeSelf, light.enabled, States.Values[0]));
             Assert.Contains("pickup", AudioSource.Played);
             SkipDialog();
 
             Play(0.02f, KeyCode.L);
-            Assert.False(light.enabled || States.States1[0]);
+            Assert.False(light.enabled || States.Values[0]);
             Play(0.5f);
             Play(0.02f, KeyCode.L);
             Assert.False(light.enabled);
@@ -103,7 +103,7 @@ namespace GameTests
             Play(0.02f, KeyCode.L);
             Assert.True(light.enabled);
 
-            States.States1[0] = false;
+            States.Values[0] = false;
             Load("map");
             Assert.True(Layout.Flashlight.activeSelf);
             Assert.False(Layout.Flashlight.GetComponent<Light>().enabled);
@@ -116,7 +116,7 @@ namespace GameTests
             Play(0.1f, KeyCode.J);
             Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));
 
-            Items.Items1[4] = 1;
+            Items.Values[4] = 1;
             Load("map");
             Play(0.02f, KeyCode.J);
             GameObject bullet = Assert.Single(GameObject.FindGameObjectsWithTag("Bullet"));
@@ -155,7 +155,7 @@ namespace GameTests
         {
             Load("map");
             GameInfo.Save();
-            Items.Items1[3] = 1;
+            Items.Values[3] = 1;
             PlayerController pc = GameInfo.PlayerController;
             pc.TakeDamage(5);
             Assert.Equal((0, "death", true), (GameInfo.Health, Anim(Layout.Player), pc.isDie));
@@ -164,7 +164,7 @@ namespace GameTests
             Assert.Same(pc, GameInfo.PlayerController);
             Play(0.2f);
             Assert.NotSame(pc, GameInfo.PlayerController);
-            Assert.Equal((4, 0), (GameInfo.Health, Items.Items1[3]));
+            Assert.Equal((4, 0), (GameInfo.Health, Items.Values[3]));
         }
 
         [Fact]

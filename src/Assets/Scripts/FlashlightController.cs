@@ -14,9 +14,9 @@ namespace BRATENO.Player
         void Awake()
         {
             _light = Flashlight.GetComponentInChildren<Light>();
-            if (System.Items.Items1[0] > 0)
+            if (System.Items.Values[0] > 0)
             {
-                EnableFlashlight(System.States.States1[0]);
+                EnableFlashlight(System.States.Values[0]);
             }
             else
             {
@@ -29,7 +29,7 @@ namespace BRATENO.Player
         private void EnableFlashlight(bool state)
         {
             _light.enabled = state;
-            System.States.States1[0] = state;
+            System.States.Values[0] = state;
         }
 
         // ------------------------------------------------------------
@@ -43,14 +43,14 @@ namespace BRATENO.Player
             }
 
             // отображение фонарика при подборе появляется
-            if (!Flashlight.activeSelf && System.Items.Items1[0] > 0)
+            if (!Flashlight.activeSelf && System.Items.Values[0] > 0)
             {
                 Flashlight.SetActive(true);
                 EnableFlashlight(true);
             }
 
             // включение выключение фонарика клавишей L
-            if (Input.GetKey(KeyCode.L) && System.Items.Items1[0] > 0)
+            if (Input.GetKey(KeyCode.L) && System.Items.Values[0] > 0)
             {
                 EnableFlashlight(!_light.enabled);
                 _timeout = 1.0f;

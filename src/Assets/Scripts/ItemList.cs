@@ -11,14 +11,14 @@ namespace BRATENO.System
         // 2 - настая
         // 3 - лекарства
         // 4 - писталет
-        public static int[] Items1 = new int[100];
+        public static int[] Values = new int[100];
 
         // ------------------------------------------------------------
         public static void ResetToDefault()
         {
             for (int a = 0; a < 100; a++)
             {
-                Items1[a] = 0;
+                Values[a] = 0;
             }
         }
 
@@ -27,7 +27,7 @@ namespace BRATENO.System
         {
             for (int a = 0; a < 100; a++)
             {
-                _items1[a] = Items1[a];
+                _savedValues[a] = Values[a];
             }
         }
 
@@ -36,11 +36,11 @@ namespace BRATENO.System
         {
             for (int a = 0; a < 100; a++)
             {
-                Items1[a] = _items1[a];
+                Values[a] = _savedValues[a];
             }
         }
 
         // переменная для сохранения игры
-        private static int[] _items1 = new int[100];
+        private static int[] _savedValues = new int[100];
     }
 }

@@ -76,7 +76,7 @@ namespace BRATENO.Player
             _characterController = GetComponent<CharacterController>();
             _audioSource = GetComponent<AudioSource>();
 
-            if (Items.Items1[4] > 0)
+            if (Items.Values[4] > 0)
             {
                 _pistol = true;
             }

@@ -6,14 +6,14 @@ namespace BRATENO.System
     public static class States
     {
         // массив с данными состояний ключевых объектов
-        public static bool[] States1 = new bool[100];
+        public static bool[] Values = new bool[100];
 
         // ------------------------------------------------------------
         public static void ResetToDefault()
         {
             for (int a = 0; a < 100; a++)
             {
-                States1[a] = false;
+                Values[a] = false;
             }
         }
 
@@ -22,7 +22,7 @@ namespace BRATENO.System
         {
             for (int a = 0; a < 100; a++)
             {
-                _states1[a] = States1[a];
+                _savedValues[a] = Values[a];
             }
         }
 
@@ -31,11 +31,11 @@ namespace BRATENO.System
         {
             for (int a = 0; a < 100; a++)
             {
-                States1[a] = _states1[a];
+                Values[a] = _savedValues[a];
             }
         }
 
         // переменная для сохранения игры
-        private static bool[] _states1 = new bool[100];
+        private static bool[] _savedValues = new bool[100];
     }
 }

@@ -14,14 +14,14 @@ namespace BRATENO.Cara
             switch (ConditionsType)
             {
                 case ConditionsEnum.item:
-                    if (Items.Items1[ConditionID] > 0)
+                    if (Items.Values[ConditionID] > 0)
                     {
                         return true;
                     }
                     break;
 
                 case ConditionsEnum.state:
-                    if (States.States1[ConditionID] == true)
+                    if (States.Values[ConditionID] == true)
                     {
                         return true;
                     }

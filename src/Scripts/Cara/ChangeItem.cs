@@ -11,7 +11,7 @@ namespace BRATENO.Cara
 
         public override void Execute()
         {
-            BRATENO.System.Items.Items1[ItemID] = ItemValue;
+            BRATENO.System.Items.Values[ItemID] = ItemValue;
             _complete = true;
         }
     }

@@ -12,7 +12,7 @@ namespace BRATENO.Cara
 
         public override void Execute()
         {
-            BRATENO.System.States.States1[StateID] = StateValue;
+            BRATENO.System.States.Values[StateID] = StateValue;
             _complete = true;
         }
     }

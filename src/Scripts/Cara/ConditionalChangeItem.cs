@@ -13,7 +13,7 @@ namespace BRATENO.Cara
         {
             if (CheckCondition())
             {
-                BRATENO.System.Items.Items1[ItemID] = ItemValue;
+                BRATENO.System.Items.Values[ItemID] = ItemValue;
             }
             _complete = true;
 

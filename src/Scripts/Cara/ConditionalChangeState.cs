@@ -14,7 +14,7 @@ namespace BRATENO.Cara
         {
             if (CheckCondition())
             {
-                BRATENO.System.States.States1[StateID] = StateValue;
+                BRATENO.System.States.Values[StateID] = StateValue;
             }
             _complete = true;
         }

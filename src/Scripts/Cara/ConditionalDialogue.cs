@@ -25,7 +25,7 @@ namespace BRATENO.Cara
             {
                 case ConditionsEnum.item:
 
-                    if (BRATENO.System.Items.Items1[ConditionID] > 0)
+                    if (BRATENO.System.Items.Values[ConditionID] > 0)
                     {
                         _condition = true;
                     }
@@ -33,7 +33,7 @@ namespace BRATENO.Cara
 
                 case ConditionsEnum.state:
 
-                    if (BRATENO.System.States.States1[ConditionID])
+                    if (BRATENO.System.States.Values[ConditionID])
                     {
                         _condition = true;
                     }

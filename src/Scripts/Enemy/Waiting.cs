@@ -126,7 +126,7 @@ namespace BRATENO.Enemy
 
 	        _dist = Vector3.Distance(_player.transform.position, _pawn.transform.position);
 
-	        if (States.States1[0])
+	        if (States.Values[0])
 	        {
 	            if (_dist < W_DIST_LIGHT)
 	            {
