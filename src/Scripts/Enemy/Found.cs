@@ -20,13 +20,10 @@ namespace BRATENO.Enemy
 	        none = 0,   walk = 2,       attack = 4
 	    }
 	    
-	    private int     i;
 	    private float   _dist;
 	    private Vector3 _pos;
 	    private float   _deltaTime;
 	    private float   _speed;
-	    private float   _minDist;
-	    private float   _buf;
 	    private bool    _isDie;
 	    
 	    protected override void AfterAwake()
