@@ -10,7 +10,7 @@ namespace BRATENO.UI
         public RectTransform Fill;
 
         private float _lastStamina = 0.0f;
-        private Vector2 _size = new Vector3(0.0f, 64.0f);
+        private Vector2 _size = new Vector2(0.0f, 64.0f);
 
         // ------------------------------------------------------------
         private void Awake()
