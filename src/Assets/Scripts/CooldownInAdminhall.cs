@@ -17,7 +17,7 @@ namespace BRATENO.Motion
         private Animation _anim_plr;
         private Animation _anim_run;
 
-        private CooldownInAdminhall_Runner _car;
+        private CooldownInAdminhall_Runner _runner;
         private bool _motion;
         private bool _falling;
 
@@ -34,7 +34,7 @@ namespace BRATENO.Motion
             _anim_run.AddClip(RRun, "run");
             _anim_run.AddClip(RFall, "fall");
 
-            _car = Runner.GetComponent<CooldownInAdminhall_Runner>();
+            _runner = Runner.GetComponent<CooldownInAdminhall_Runner>();
         }
 
         // ------------------------------------------------------------
@@ -42,13 +42,13 @@ namespace BRATENO.Motion
         {
             if (_motion)
             {
-                if (_car.IsTrigger)
+                if (_runner.IsTrigger)
                 {
-                    // танк падает в яму
+                    // игрок и бегун падают
                     if (!_falling)
-                    { // нанёсить урон игроку
+                    { // нанести урон игроку
                         System.GameInfo.Health--;
-                        // запуск анимации игрока и раннн.
+                        // запуск анимации падения игрока и бегуна
                         _anim_plr.CrossFade("fall");
                         _anim_run.CrossFade("fall");
                     }
@@ -70,7 +70,7 @@ namespace BRATENO.Motion
                 }
                 else
                 {
-                    // танк едит вперёд
+                    // игрок идёт, бегун бежит навстречу
                     _move = Player.transform.position;
                     _move.z -= Time.deltaTime * 2.0f;
                     Player.transform.position = _move;
@@ -89,7 +89,7 @@ namespace BRATENO.Motion
             {
                 _anim_plr.CrossFade("walk");
                 _anim_run.CrossFade("run");
-                _car.IsTrigger = false;
+                _runner.IsTrigger = false;
                 _motion = true;
             }
         }
