@@ -21,7 +21,7 @@ namespace BRATENO.Cara
                     break;
 
                 case ConditionsEnum.state:
-                    if (States.Values[ConditionID] == true)
+                    if (States.Values[ConditionID])
                     {
                         return true;
                     }
