@@ -11,7 +11,7 @@ namespace BRATENO.Enemy
 	    private const float W_TIME_ATTACK = 2f;
 	    private const float W_DIST_ATTACK = 1f;
 
-	    private float _attack = 2f;
+	    private float _attack = W_TIME_ATTACK;
 	    
 	    private WaitingState _ws;
 	    
